@@ -93,13 +93,13 @@ public class ParallaxAnimationStatics : MonoBehaviour {
         if (bActive && startgame) { 
             currentSpeed = level.currentSpeed + level.temporarySpeedBoost;
             int random = Random.Range(0, 100);
-            if (random > 90 && spawnable && level.currentHeightMeters < 4500 && menu.CurrentMenuState == MenuControlScript.MenuState.gameplay)
+            if (random > 90 && spawnable && level.currentHeightMeters < 4500 && menu.CurrentMenuState == MenuControlScript.MenuState.closed)
             {
                 spawnable = false;
                 Invoke("resetSpawnable",8f);
                 spawnNext();
             }
-            if (menu.CurrentMenuState == MenuControlScript.MenuState.gameplay || menu.CurrentMenuState == MenuControlScript.MenuState.death)
+            if (menu.CurrentMenuState == MenuControlScript.MenuState.closed || menu.CurrentMenuState == MenuControlScript.MenuState.death)
             {
                 moveAnimations();
             }

@@ -58,7 +58,7 @@ public class ParallaxAnimations : MonoBehaviour {
     //----------------------------------------------------
     void Update()
     {
-        if (bActive && menu.CurrentMenuState == MenuControlScript.MenuState.gameplay || menu.CurrentMenuState == MenuControlScript.MenuState.death && startgame)
+        if (bActive && menu.CurrentMenuState == MenuControlScript.MenuState.closed || menu.CurrentMenuState == MenuControlScript.MenuState.death && startgame)
         { 
             currentSpeed = level.currentSpeed + level.temporarySpeedBoost;
 
