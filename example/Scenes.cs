@@ -89,8 +89,22 @@ public static class Scenes
 		page.fadeOutTimer = 1;
 	}
 
-	// a wall module: two walls and the trigger between them, 60 high
-	static Transform module(string name, bool electro)
+	// a row of batteries along a wall, where the player rolls
+	static void batteries(GameObject node, float x)
+	{
+		for (int i = 0; i < 10; i++)
+		{
+			GameObject battery = make("battery", x, 8 + 2 * i, node);
+			CircleCollider2D collider = battery.AddComponent<CircleCollider2D>();
+			collider.radius = 0.3f;
+			collider.isTrigger = true;
+			battery.AddComponent<batteryPickUp>();
+		}
+	}
+
+	// a wall module: two walls and the trigger between them, 60 high; an electro obstacle on the plus wall,
+	// or batteries along the minus wall (and the plus wall: both)
+	static Transform module(string name, bool electro, int rows = 1)
 	{
 		GameObject node = make(name);
 		box(make("minus wall", -5, 0, node, "minusWall"), 1, 60, false);
@@ -98,7 +112,9 @@ public static class Scenes
 		GameObject between = make("trigger", 0, 0, node);
 		box(between, 9, 60, true);
 		between.AddComponent<module_with_trigger>();
-		if (electro) box(make("electro", -4.2f, 0, node, "electro"), 0.6f, 4, false);
+		if (electro) box(make("electro", 4.2f, 0, node, "electro"), 0.6f, 4, false);
+		else if (rows > 0) batteries(node, -4);
+		if (rows > 1) batteries(node, 4);
 		return node.transform;
 	}
 
@@ -220,14 +236,14 @@ public static class Scenes
 
 		GameObject levelNodes = make("_Level_Nodes");
 		WallSpawnScript walls = levelNodes.AddComponent<WallSpawnScript>();
-		module("module", false).parent = levelNodes.transform;
+		module("module", false, 0).parent = levelNodes.transform;
 		walls.lastSpawn = module("module", false);
 		walls.lastSpawn.parent = levelNodes.transform;
 		walls.transform.GetChild(0).position = new Vector3(0, -80, 0);
 		walls.lastSpawn.position = new Vector3(0, -20, 0);
 		walls.nodes = new List<Transform> { Engine.Prefab(module("module", false)), Engine.Prefab(module("electro module", true)) };
-		walls.baseModule = Engine.Prefab(module("base module", false));
-		walls.bonusModule = Engine.Prefab(module("bonus module", false));
+		walls.baseModule = Engine.Prefab(module("base module", false, 0));
+		walls.bonusModule = Engine.Prefab(module("bonus module", false, 2));
 		walls.distanceSpawn = 60;
 		walls.countdown = 1.5f;
 
@@ -262,10 +278,11 @@ public static class Scenes
 		player.moveSpeed = 10;
 		player.maxMagneticPower = 5;
 		player.rotSpeed = 1;
+		player.boost_at = 10;
 		player.widthBetweenWalls = 9;
 		walls.PS = player;
 
-		GameObject destroyer = make("nodeDestroyer", 0, -115);
+		GameObject destroyer = make("nodeDestroyer", 0, -100);
 		box(destroyer, 20, 10, true);
 		destroyer.AddComponent<Rigidbody2D>().isKinematic = true;
 		destroyer.AddComponent<nodeDestroyer>().WS = walls;

@@ -253,7 +253,6 @@ namespace UnityEngine
 				if (!(c is Transform) && !c.destroyed)
 				{
 					Component n = (Component)Activator.CreateInstance(c.GetType(), true);
-					n.name = c.name;
 					go.attach(n);
 					map[c] = n;
 				}

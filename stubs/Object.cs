@@ -9,8 +9,10 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string objectName;
 		internal bool destroyed;
+
+		public virtual string name { get { return objectName; } set { objectName = value; } }
 
 		internal virtual bool alive { get { return !destroyed; } }
 
@@ -96,6 +98,7 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		internal override bool alive { get { return !destroyed && gameObject.alive; } }
 
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }

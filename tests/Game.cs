@@ -25,5 +25,23 @@ public class Game
 		return printed;
 	}
 
+	// waits until the game prints the text (or shows it on the screen), for at most two minutes
+	public string Until(string text, bool onScreen = false)
+	{
+		string printed = "";
+		for (int waited = 0; !(onScreen ? Do("screen") : printed).Contains(text); waited++)
+		{
+			Assert.True(waited < 1200, "not seen: " + text);
+			printed += Do("wait 0.1");
+		}
+		return printed;
+	}
+
+	// from the main menu to a run under way, the player on the minus wall
+	public string StartRun() { return Do("click PLAY", "wait 1", "tap", "wait 3"); }
+
+	// over to the plus wall, where the electro obstacles are, until the game is over
+	public string Die() { return Do("key space") + Until("plays dieSound") + Do("wait 1.5"); }
+
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }

@@ -85,6 +85,7 @@ public class WallSpawnScript : MonoBehaviour {
 
 	public void InvStart(){
 		Invoke("startGame", countdown);
+		GC.enableRenIn();
 	}
 
 	public void spawnNext(){
@@ -191,6 +192,7 @@ public class WallSpawnScript : MonoBehaviour {
 		PBG2.startgame = true;
 		PAS.startgame = true;
 		PA.startgame = true;
+		GC.startgame = true;
 		
 		MS.Menus[0].Buttons[0].ButtonName = string.Empty;
 	}

@@ -644,6 +644,7 @@ public class PlayerScript : MonoBehaviour {
 	}
 	
 	public void changePol () {
+		WS.GC.changeState();
 		if (polarity) {
 			polarity = false;
 			blue_fill.renderer.enabled = true;
@@ -706,6 +707,7 @@ public class PlayerScript : MonoBehaviour {
 			newsize = 0.4f + 0.6f*(fillpercent/100);
 			blue_fill.transform.localScale = new Vector3(newsize, newsize, newsize);
 			red_fill.transform.localScale = new Vector3(newsize, newsize, newsize);
+			tier = 0;
 		}
 		if (batteries >= boost_at) {
 			
@@ -733,6 +735,8 @@ public class PlayerScript : MonoBehaviour {
 			blue_ring_indicator.transform.localScale = new Vector3(newsize, newsize, newsize);
 			red_ring_indicator.transform.localScale = new Vector3(newsize, newsize, newsize);
 		}
+		MS.Menus[0].Buttons[3].ButtonName = "BOOST X " + (int)tier;
+		MS.Menus[0].Buttons[4].ButtonName = "BOOST X " + (int)tier;
 	}
 	
 	void resetBoostLabel () {
