@@ -104,7 +104,7 @@ public class Host
 	// one frame with a touch at the screen's centre, moved up by dy
 	static void touch(TouchPhase phase, float dy)
 	{
-		Input.Touch(phase, Screen.width / 2f, Screen.height / 2f + dy);
+		Input.SetTouch(phase, Screen.width / 2f, Screen.height / 2f + dy);
 		Engine.Frame();
 	}
 }

@@ -78,19 +78,21 @@ namespace UnityEngine
 						if (!mb.awoken && mb.alive) { mb.awoken = true; call(mb, "Awake"); }
 		}
 
-		static IEnumerable<MonoBehaviour> behaviours()
-		{
-			foreach (GameObject go in objects.ToList())
-				if (go.alive && go.activeInHierarchy)
-					foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-						if (mb.alive && mb.enabled && go.activeInHierarchy) yield return mb;
-		}
-
+		// a message to every enabled script of the active objects, oldest first; Start once, before the others
 		internal static void send(string message, params object[] args)
 		{
-			foreach (MonoBehaviour mb in behaviours())
-				if (message == "Start" ? !mb.started && (mb.started = true) : mb.started || message == "OnLevelWasLoaded" || message == "OnApplicationQuit")
+			foreach (GameObject go in objects.ToList())
+				foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
+				{
+					if (!mb.alive || !mb.enabled || !go.activeInHierarchy) continue;
+					if (message == "Start")
+					{
+						if (mb.started) continue;
+						mb.started = true;
+					}
+					else if (!mb.started && message != "OnLevelWasLoaded" && message != "OnApplicationQuit") continue;
 					call(mb, message, args);
+				}
 		}
 
 		internal static void sendTo(GameObject go, string message, object arg)

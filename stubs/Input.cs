@@ -27,7 +27,7 @@ namespace UnityEngine
 			keys.Add(names[key]);
 			return true;
 		}
-		public static void Touch(TouchPhase phase, float x, float y) { current = new[] { new Touch { phase = phase, position = new Vector2(x, y) } }; }
+		public static void SetTouch(TouchPhase phase, float x, float y) { current = new[] { new Touch { phase = phase, position = new Vector2(x, y) } }; }
 		internal static void next() { keys.Clear(); current = new Touch[0]; }
 
 		public static bool GetKey(string name) { return names.ContainsKey(name) && keys.Contains(names[name]); }
