@@ -236,11 +236,12 @@ public static class Scenes
 
 		GameObject levelNodes = make("_Level_Nodes");
 		WallSpawnScript walls = levelNodes.AddComponent<WallSpawnScript>();
-		module("module", false, 0).parent = levelNodes.transform;
+		Transform first = module("module", false, 0);
+		first.position = new Vector3(0, -80, 0);
+		first.parent = levelNodes.transform;
 		walls.lastSpawn = module("module", false);
-		walls.lastSpawn.parent = levelNodes.transform;
-		walls.transform.GetChild(0).position = new Vector3(0, -80, 0);
 		walls.lastSpawn.position = new Vector3(0, -20, 0);
+		walls.lastSpawn.parent = levelNodes.transform;
 		walls.nodes = new List<Transform> { Engine.Prefab(module("module", false)), Engine.Prefab(module("electro module", true)) };
 		walls.baseModule = Engine.Prefab(module("base module", false, 0));
 		walls.bonusModule = Engine.Prefab(module("bonus module", false, 2));

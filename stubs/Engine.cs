@@ -124,9 +124,11 @@ namespace UnityEngine
 			say("exception in " + where + ": " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace.Split('\n')[0].Trim());
 		}
 
+		static double clock { get { return Time.frames * (double)Time.deltaTime; } }
+
 		internal static void schedule(MonoBehaviour target, string method, IEnumerator routine, float seconds)
 		{
-			timers.Add(new Timer { target = target, method = method, routine = routine, due = Time.frames * (double)Time.deltaTime + seconds });
+			timers.Add(new Timer { target = target, method = method, routine = routine, due = clock + seconds });
 		}
 
 		// a coroutine runs to its next yield: WaitForSeconds waits game time, anything else a frame
@@ -143,7 +145,7 @@ namespace UnityEngine
 
 		static void runTimers()
 		{
-			double now = Time.frames * (double)Time.deltaTime + 1e-6;
+			double now = clock + 1e-6;
 			while (true)
 			{
 				Timer next = null;
@@ -247,10 +249,10 @@ namespace UnityEngine
 			GameObject go = new GameObject(source.name) { tag = source.tag, activeSelf = source.activeSelf };
 			map[source] = go;
 			map[source.transform] = go.transform;
+			go.transform.parent = parent;
 			go.transform.local = source.transform.local;
 			go.transform.rotation = source.transform.rotation;
 			go.transform.localScale = source.transform.localScale;
-			if (parent != null) { go.transform.parent = parent; go.transform.local = source.transform.local; }
 			foreach (Component c in source.components)
 				if (!(c is Transform) && !c.destroyed)
 				{

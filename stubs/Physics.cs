@@ -26,7 +26,10 @@ namespace UnityEngine
 			get
 			{
 				for (Transform t = transform; !ReferenceEquals(t, null); t = t.parent)
-					if (t.GetComponent<Rigidbody2D>() != null) return t.GetComponent<Rigidbody2D>();
+				{
+					Rigidbody2D found = t.GetComponent<Rigidbody2D>();
+					if (found != null) return found;
+				}
 				return null;
 			}
 		}
@@ -60,7 +63,11 @@ namespace UnityEngine
 		{
 			Vector2 d = (Vector2)(a.transform.position - b.transform.position);
 			CircleCollider2D ca = a as CircleCollider2D, cb = b as CircleCollider2D;
-			if (ca != null && cb != null) return d.x * d.x + d.y * d.y < Square(ca.radius + cb.radius + grow);
+			if (ca != null && cb != null)
+			{
+				float reach = ca.radius + cb.radius + grow;
+				return d.x * d.x + d.y * d.y < reach * reach;
+			}
 			if (ca != null || cb != null)
 			{
 				CircleCollider2D circle = ca ?? cb;
@@ -70,8 +77,6 @@ namespace UnityEngine
 			}
 			return Math.Abs(d.x) < a.half.x + b.half.x + grow && Math.Abs(d.y) < a.half.y + b.half.y + grow;
 		}
-
-		static float Square(float f) { return f * f; }
 
 		// the body that moves is pushed back out along the shallower axis, its velocity on that axis set to 0
 		static void pushOut(Collider2D a, Collider2D b)
@@ -87,36 +92,39 @@ namespace UnityEngine
 			else { body.transform.Translate(new Vector3(0, Math.Sign(d.y) * y, 0)); body.velocity.y = 0; }
 		}
 
+		// a message to the objects of both colliders, each told of the other
+		static Action both(Collider2D a, Collider2D b, string message, object toA, object toB)
+		{
+			return () => { if (a.alive && b.alive) { Engine.sendTo(a.gameObject, message, toA); Engine.sendTo(b.gameObject, message, toB); } };
+		}
+
 		// one step: bodies move, then each pair of enabled colliders with a body on one side is checked
 		internal static void step()
 		{
-			List<Collider2D> colliders = Engine.objects.Where(go => go.alive && go.activeInHierarchy)
-				.SelectMany(go => go.components.OfType<Collider2D>()).Where(c => c.alive && c.enabled).ToList();
-			foreach (Rigidbody2D body in Engine.objects.Where(go => go.alive && go.activeInHierarchy).Select(go => go.GetComponent<Rigidbody2D>()))
-				if (body != null && !body.isKinematic) body.transform.Translate(body.velocity * Time.deltaTime);
+			List<GameObject> live = Engine.objects.Where(go => go.alive && go.activeInHierarchy).ToList();
+			foreach (Rigidbody2D moving in live.Select(go => go.GetComponent<Rigidbody2D>()))
+				if (moving != null && !moving.isKinematic) moving.transform.Translate(moving.velocity * Time.deltaTime);
+			List<Collider2D> colliders = live.SelectMany(go => go.components.OfType<Collider2D>()).Where(c => c.alive && c.enabled).ToList();
+			List<Rigidbody2D> bodies = colliders.Select(c => c.body).ToList();
 			HashSet<Tuple<Collider2D, Collider2D>> now = new HashSet<Tuple<Collider2D, Collider2D>>();
 			List<Action> messages = new List<Action>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider2D a = colliders[i], b = colliders[j];
-					Rigidbody2D ra = a.body, rb = b.body;
-					if ((ra == null && rb == null) || ReferenceEquals(ra, rb)) continue;
+					if ((bodies[i] == null && bodies[j] == null) || ReferenceEquals(bodies[i], bodies[j])) continue;
 					Tuple<Collider2D, Collider2D> pair = Tuple.Create(a, b);
 					bool trigger = a.isTrigger || b.isTrigger, was = contacts.Contains(pair);
 					if (!overlap(a, b, was && !trigger ? margin : 0)) continue;
 					now.Add(pair);
 					if (!trigger) pushOut(a, b);
 					if (was) continue;
-					if (trigger) messages.Add(() => { if (a.alive && b.alive) { Engine.sendTo(a.gameObject, "OnTriggerEnter2D", b); Engine.sendTo(b.gameObject, "OnTriggerEnter2D", a); } });
-					else messages.Add(() => { if (a.alive && b.alive) { Engine.sendTo(a.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject }); Engine.sendTo(b.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject }); } });
+					if (trigger) messages.Add(both(a, b, "OnTriggerEnter2D", b, a));
+					else messages.Add(both(a, b, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject }, new Collision2D { gameObject = a.gameObject }));
 				}
 			foreach (Tuple<Collider2D, Collider2D> pair in contacts)
-				if (!now.Contains(pair) && (pair.Item1.isTrigger || pair.Item2.isTrigger) && pair.Item1.alive && pair.Item2.alive)
-				{
-					Collider2D a = pair.Item1, b = pair.Item2;
-					messages.Add(() => { Engine.sendTo(a.gameObject, "OnTriggerExit2D", b); Engine.sendTo(b.gameObject, "OnTriggerExit2D", a); });
-				}
+				if (!now.Contains(pair) && (pair.Item1.isTrigger || pair.Item2.isTrigger))
+					messages.Add(both(pair.Item1, pair.Item2, "OnTriggerExit2D", pair.Item2, pair.Item1));
 			contacts = now;
 			foreach (Action message in messages) message();
 		}
