@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -87,8 +88,8 @@ public class Host
 				break;
 			case "screen":
 				output.WriteLine("scene " + Application.loadedLevelName);
-				foreach (GUI.Shown s in GUI.labels.Where(s => visible(s) && s.text != "").GroupBy(s => s.text + s.rect).Select(g => g.First()))
-					output.WriteLine("label \"" + s.text + "\" at " + s.rect + " alpha " + s.alpha.ToString("0.00", CultureInfo.InvariantCulture));
+				shown("texture", GUI.textures);
+				shown("label", GUI.labels);
 				foreach (GUI.Shown s in GUI.scrollbars.Where(visible))
 					output.WriteLine("scrollbar " + s.text + " at " + s.rect);
 				break;
@@ -99,6 +100,13 @@ public class Host
 				output.WriteLine("unknown command: " + words[0] + " (wait, key, tap, swipe, click, type, screen, prefs)");
 				break;
 		}
+	}
+
+	// the visible labels or textures of the last GUI pass, each once
+	void shown(string kind, List<GUI.Shown> drawn)
+	{
+		foreach (GUI.Shown s in drawn.Where(s => visible(s) && s.text != "").GroupBy(s => s.text + s.rect).Select(g => g.First()))
+			output.WriteLine(kind + " \"" + s.text + "\" at " + s.rect + " alpha " + s.alpha.ToString("0.00", CultureInfo.InvariantCulture));
 	}
 
 	// one frame with a touch at the screen's centre, moved up by dy

@@ -102,9 +102,9 @@ public static class Scenes
 		}
 	}
 
-	// a wall module: two walls and the trigger between them, 60 high; an electro obstacle on the plus wall,
-	// or batteries along the minus wall (and the plus wall: both)
-	static Transform module(string name, bool electro, int rows = 1)
+	// a wall module: two walls and the trigger between them, 60 high; an electro obstacle with its hum on the plus
+	// wall, or a hazard there, or batteries along the minus wall (and the plus wall: both)
+	static Transform module(string name, bool electro, int rows = 1, bool hazard = false)
 	{
 		GameObject node = make(name);
 		box(make("minus wall", -5, 0, node, "minusWall"), 1, 60, false);
@@ -112,7 +112,18 @@ public static class Scenes
 		GameObject between = make("trigger", 0, 0, node);
 		box(between, 9, 60, true);
 		between.AddComponent<module_with_trigger>();
-		if (electro) box(make("electro", 4.2f, 0, node, "electro"), 0.6f, 4, false);
+		if (electro)
+		{
+			GameObject obstacle = make("electro", 4.2f, 0, node, "electro");
+			box(obstacle, 0.6f, 4, false);
+			sound(make("electro hum", 0, 0, obstacle, "electroSound"), "electro hum");
+		}
+		else if (hazard)
+		{
+			GameObject trap = make("hazard", 4.2f, 0, node);
+			box(trap, 0.6f, 4, true);
+			trap.AddComponent<playerDeathOnEnter>();
+		}
 		else if (rows > 0) batteries(node, -4);
 		if (rows > 1) batteries(node, 4);
 		return node.transform;
@@ -236,13 +247,16 @@ public static class Scenes
 
 		GameObject levelNodes = make("_Level_Nodes");
 		WallSpawnScript walls = levelNodes.AddComponent<WallSpawnScript>();
-		Transform first = module("module", false, 0);
-		first.position = new Vector3(0, -80, 0);
+		// the lowest, an electro module below the player, stands on the nodeDestroyer: it goes, and the next is
+		// spawned, when the walls first move
+		Transform first = module("electro module", true);
+		first.position = new Vector3(0, -65, 0);
 		first.parent = levelNodes.transform;
 		walls.lastSpawn = module("module", false);
 		walls.lastSpawn.position = new Vector3(0, -20, 0);
 		walls.lastSpawn.parent = levelNodes.transform;
-		walls.nodes = new List<Transform> { Engine.Prefab(module("module", false)), Engine.Prefab(module("electro module", true)) };
+		walls.nodes = new List<Transform> { Engine.Prefab(module("module", false)), Engine.Prefab(module("electro module", true)),
+			Engine.Prefab(module("hazard module", false, 0, true)) };
 		walls.baseModule = Engine.Prefab(module("base module", false, 0));
 		walls.bonusModule = Engine.Prefab(module("bonus module", false, 2));
 		walls.distanceSpawn = 60;
@@ -305,9 +319,11 @@ public static class Scenes
 		animations.animationPrefabs = new List<Transform> { prefab("animation") };
 		animations.level = walls;
 		animations.menu = menu;
+		animations.bActive = true;
 		ParallaxScript foreground = make("Foreground").AddComponent<ParallaxScript>();
 		foreground.foregroundPrefabs = new List<Transform> { prefab("foreground") };
 		foreground.level = walls;
+		foreground.bActive = true;
 		glowController glow = make("glow").AddComponent<glowController>();
 		glow.blueEffect = animated("blue glow");
 		glow.redEffect = animated("red glow");

@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine's immediate-mode GUI: nothing is drawn; each pass records the labels and
-// scrollbars for the host to print, and a tap that the host gives falls on a Button or a scrollbar.
+// Stand-in for the Unity engine's immediate-mode GUI: nothing is drawn; each pass records the labels, the textures
+// (a Button's background too) and the scrollbars for the host to print, and a tap that the host gives falls on a
+// Button or a scrollbar.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -31,15 +32,15 @@ namespace UnityEngine
 		public static Color color;
 		public static GUISkin skin = new GUISkin();
 
-		// a label (its text) or a scrollbar (its value) as the last pass drew it
+		// a label (its text), a texture (its name) or a scrollbar (its value) as the last pass drew it
 		public class Shown
 		{
 			public string text;
 			public Rect rect;
 			public float alpha;
 		}
-		public static List<Shown> labels = new List<Shown>(), scrollbars = new List<Shown>();
-		static List<Shown> drawnLabels, drawnScrollbars;
+		public static List<Shown> labels = new List<Shown>(), textures = new List<Shown>(), scrollbars = new List<Shown>();
+		static List<Shown> drawnLabels, drawnTextures, drawnScrollbars;
 		static Vector2 offset;
 		static Stack<Vector2> views = new Stack<Vector2>();
 		static Vector2? tap;
@@ -47,10 +48,11 @@ namespace UnityEngine
 		// the host's tap, in GUI coordinates (from the top left), for the next pass
 		public static void Tap(float x, float y) { tap = new Vector2(x, y); }
 
-		internal static void clear() { labels.Clear(); scrollbars.Clear(); tap = null; skin = new GUISkin(); }
+		internal static void clear() { labels.Clear(); textures.Clear(); scrollbars.Clear(); tap = null; skin = new GUISkin(); }
 		internal static void begin()
 		{
 			drawnLabels = new List<Shown>();
+			drawnTextures = new List<Shown>();
 			drawnScrollbars = new List<Shown>();
 			offset = Vector2.zero;
 			views.Clear();
@@ -59,6 +61,7 @@ namespace UnityEngine
 		internal static void end()
 		{
 			labels = drawnLabels;
+			textures = drawnTextures;
 			scrollbars = drawnScrollbars;
 			tap = null;
 		}
@@ -71,8 +74,11 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void DrawTexture(Rect position, Texture2D image) { }
-		public static void DrawTexture(Rect position, Texture2D image, ScaleMode scaleMode) { }
+		public static void DrawTexture(Rect position, Texture2D image)
+		{
+			if (image != null) drawnTextures.Add(new Shown { text = image.name, rect = moved(position), alpha = color.a });
+		}
+		public static void DrawTexture(Rect position, Texture2D image, ScaleMode scaleMode) { DrawTexture(position, image); }
 
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
@@ -80,7 +86,11 @@ namespace UnityEngine
 		}
 
 		public static bool Button(Rect position, string text) { return Button(position, text, skin.button); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return tapped(moved(position)); }
+		public static bool Button(Rect position, string text, GUIStyle style)
+		{
+			DrawTexture(position, style.normal.background);
+			return tapped(moved(position));
+		}
 
 		public static float HorizontalScrollbar(Rect position, float value, float size, float leftValue, float rightValue)
 		{

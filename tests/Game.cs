@@ -40,8 +40,21 @@ public class Game
 	// from the main menu to a run under way, the player on the minus wall
 	public string StartRun() { return Do("click PLAY", "wait 1", "tap", "wait 3"); }
 
-	// over to the plus wall, where the electro obstacles are, until the game is over
+	// over to the plus wall, where the electro obstacles and the hazards are, until the game is over
 	public string Die() { return Do("key space") + Until("plays dieSound") + Do("wait 1.5"); }
+
+	// over to the plus wall once a module of that name is the next above the player
+	public string FlipBelow(string module)
+	{
+		WallSpawnScript walls = Find<WallSpawnScript>("_Level_Nodes");
+		Transform player = Find<Transform>("Player");
+		for (int waited = 0; !walls.walls.Exists(t => t && t.name.StartsWith(module) && t.position.y - player.position.y > 25 && t.position.y - player.position.y < 55); waited++)
+		{
+			Assert.True(waited < 1200, "no " + module + " came");
+			Do("wait 0.1");
+		}
+		return Do("key space");
+	}
 
 	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 }

@@ -10,7 +10,9 @@ public class JobTests
 	public void IntroLeadsToFirstRunThenTheGame()
 	{
 		Game game = new Game("intro");
-		Assert.Contains("level: firstrun", game.Do("wait 10"));
+		Assert.Contains("texture \"studio logo\"", game.Do("wait 1", "screen"));
+		Assert.Contains("texture \"magnetoid logo\"", game.Do("wait 5", "screen"));
+		Assert.Contains("level: firstrun", game.Do("wait 4"));
 		Assert.Contains("level: GameScene", game.Do("tap", "wait 2"));
 		Assert.Contains("label \"PLAY\"", game.Do("screen"));
 	}
@@ -51,7 +53,11 @@ public class JobTests
 		Assert.Contains("launch_pad start = True", printed);
 		Assert.Contains("SoundManagerMusic plays start", printed);
 		int before = height(game.Do("screen"));
+		Transform foreground = Game.Find<ParallaxScript>("Foreground").foregroundObjects[^1];
+		Transform animation = Game.Find<ParallaxAnimations>("BgAnimations").animationObjects[^1];
+		Vector3 f = foreground.position, a = animation.position;
 		Assert.True(height(game.Do("wait 2", "screen")) > before);
+		Assert.True(foreground.position.y < f.y && animation.position.y < a.y);
 	}
 
 	[Fact]
@@ -69,13 +75,26 @@ public class JobTests
 	{
 		Game game = new Game();
 		game.StartRun();
-		game.Do("key space");
+		game.FlipBelow("electro module");
 		game.Until("plays dieSound");
+		Assert.Equal(1, Game.Find<PlayerScript>("Player").deathID);
 		Assert.DoesNotContain("plays scoreboard", game.Do("wait 0.9"));
 		Assert.Contains("plays scoreboard", game.Do("wait 0.2"));
 		Assert.Contains("label \"GAME OVER\"", game.Do("wait 1", "screen"));
 		Assert.Equal(1, PlayerPrefs.GetInt("timesDied"));
 		Assert.True(PlayerPrefs.GetInt("MaximumHeight") > 0);
+	}
+
+	[Fact]
+	public void HazardOnThePlusWallKillsThePlayerWithAnExplosion()
+	{
+		Game game = new Game();
+		game.StartRun();
+		game.FlipBelow("hazard module");
+		game.Until("plays dieSound");
+		Assert.Equal(0, Game.Find<PlayerScript>("Player").deathID);
+		Assert.NotNull(GameObject.Find("explosion(Clone)"));
+		Assert.Contains("label \"GAME OVER\"", game.Do("wait 2", "screen"));
 	}
 
 	[Fact]
@@ -91,7 +110,10 @@ public class JobTests
 		}
 		game.Die();
 		Assert.Contains("level: promo", game.Do("click PLAY AGAIN", "wait 1"));
-		Assert.Contains("level: GameScene", game.Do("wait 2", "tap", "wait 2"));
+		string screen = game.Do("wait 1", "screen");
+		Assert.Matches("texture \"promo \\d\"", screen);
+		Assert.Contains("texture \"link box\"", screen);
+		Assert.Contains("level: GameScene", game.Do("wait 1", "tap", "wait 2"));
 		Assert.Contains("label \"TAP TO START\"", game.Do("screen"));
 	}
 
@@ -105,6 +127,8 @@ public class JobTests
 		Assert.Equal(0.25f, Game.Find<AudioSource>("AmbientSound").volume, 2);
 		Assert.Equal(0.5f, PlayerPrefs.GetFloat("music_volume"), 2);
 		Assert.Equal(0.5f, Game.Find<SoundManagerMusicScript>("SoundManagerMusic").maxVol, 2);
+		game.Do("click BACK", "wait 2");
+		Assert.Equal(0.25f, Game.Find<AudioSource>("electro hum").volume, 2);
 	}
 
 	[Fact]
