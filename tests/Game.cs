@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -25,16 +26,23 @@ public class Game
 		return printed;
 	}
 
-	// waits until the game prints the text (or shows it on the screen), for at most two minutes
-	public string Until(string text, bool onScreen = false)
+	// runs the game a tenth of a second at a time until done (given what it printed meanwhile), for at most two
+	// minutes; returns what it printed
+	string WaitFor(Func<string, bool> done, string failure)
 	{
 		string printed = "";
-		for (int waited = 0; !(onScreen ? Do("screen") : printed).Contains(text); waited++)
+		for (int waited = 0; !done(printed); waited++)
 		{
-			Assert.True(waited < 1200, "not seen: " + text);
+			Assert.True(waited < 1200, failure);
 			printed += Do("wait 0.1");
 		}
 		return printed;
+	}
+
+	// waits until the game prints the text (or shows it on the screen)
+	public string Until(string text, bool onScreen = false)
+	{
+		return WaitFor(printed => (onScreen ? Do("screen") : printed).Contains(text), "not seen: " + text);
 	}
 
 	// from the main menu to a run under way, the player on the minus wall
@@ -48,11 +56,7 @@ public class Game
 	{
 		WallSpawnScript walls = Find<WallSpawnScript>("_Level_Nodes");
 		Transform player = Find<Transform>("Player");
-		for (int waited = 0; !walls.walls.Exists(t => t && t.name.StartsWith(module) && t.position.y - player.position.y > 25 && t.position.y - player.position.y < 55); waited++)
-		{
-			Assert.True(waited < 1200, "no " + module + " came");
-			Do("wait 0.1");
-		}
+		WaitFor(printed => walls.walls.Exists(t => t && t.name.StartsWith(module) && t.position.y > player.position.y + 25 && t.position.y < player.position.y + 55), "no " + module + " came");
 		return Do("key space");
 	}
 
