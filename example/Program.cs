@@ -55,7 +55,8 @@ public class Host
 			case "":
 				break;
 			case "wait":
-				Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+				if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out x)) Engine.Run(x);
+				else output.WriteLine("not a number: " + rest);
 				break;
 			case "key":
 				if (!Input.Press(rest)) output.WriteLine("no such key: " + rest);

@@ -24,6 +24,14 @@ public class BoostTests
 		Assert.Equal(0, walls.temporarySpeedBoost);
 		game.Do("wait 0.5");
 		Assert.Equal(1, music.volume, 2);
+
+		// a boost's end while the music still fades down brings it back up
+		SoundManagerMusicScript manager = Game.Find<SoundManagerMusicScript>("SoundManagerMusic");
+		manager.boost();
+		game.Do("wait 0.1");
+		manager.boostStop();
+		game.Do("wait 1");
+		Assert.Equal(1, music.volume, 2);
 	}
 
 	[Fact]

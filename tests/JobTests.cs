@@ -10,6 +10,7 @@ public class JobTests
 	public void IntroLeadsToFirstRunThenTheGame()
 	{
 		Game game = new Game("intro");
+		Assert.Contains("not a number: soon", game.Do("wait soon"));
 		Assert.Contains("texture \"studio logo\"", game.Do("wait 1", "screen"));
 		Assert.Contains("texture \"magnetoid logo\"", game.Do("wait 5", "screen"));
 		Assert.Contains("level: firstrun", game.Do("wait 4"));
@@ -160,10 +161,11 @@ public class JobTests
 	public void HighscoreShowsTheSavedHeightAndTheAchievementsWithTheirTier()
 	{
 		Game game = new Game();
+		Assert.Equal(5, Regex.Matches(game.Do("click HIGHSCORE", "wait 1", "screen"), "texture \"locked achievement\"").Count);
 		PlayerPrefs.SetInt("MaximumHeight", 1234);
 		PlayerPrefsX.SetBool("lbl_ach_total_death_head_27", true);
 		PlayerPrefs.SetInt("lbl_ach_total_death_head_27_tier", 2);
-		string screen = game.Do("click HIGHSCORE", "wait 1", "screen");
+		string screen = game.Do("wait 0.1", "screen");
 		Assert.Contains("label \"1,234 M\"", screen);
 		Assert.Contains("label \"CRASH PILOT 2\"", screen);
 		Assert.Contains("label \"2 x 5 crashes\"", screen);

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -29,6 +30,20 @@ public class RuleTests
 		game.Die();
 		Assert.Equal(1, PlayerPrefs.GetInt("lbl_ach_total_death_head_27_tier"));
 		Assert.Equal(11, PlayerPrefs.GetInt("games"));
+
+		// after the promo, a death lists its own achievements only; the next, with none new (ASTRONAUT 9 out of reach), shows no heading
+		PlayerPrefs.SetInt("games", 19);
+		PlayerPrefs.SetInt("distance", 1999);
+		PlayerPrefs.SetInt("batteries", 199);
+		game.Do("click PLAY AGAIN", "wait 1", "tap", "wait 3");
+		game.Die();
+		screen = game.Do("wait 1", "screen");
+		Assert.Contains("label \"AND 1 OTHER ACHIEVEMENTS\"", screen);
+		Assert.DoesNotContain("CRASH PILOT", screen);
+		PlayerPrefs.SetInt("lbl_ach_total_distance_head_29_tier", 9);
+		game.Do("click PLAY AGAIN", "wait 1", "tap", "wait 3");
+		game.Die();
+		Assert.DoesNotContain("ACHIEVEMENT", game.Do("wait 1", "screen"));
 	}
 
 	[Fact]
@@ -86,5 +101,8 @@ public class RuleTests
 		game.StartRun();
 		Assert.Contains("level: GameScene", game.Do("key escape", "wait 2"));
 		Assert.Contains("label \"PLAY\"", game.Do("screen"));
+
+		// the next run's music plays its own loop alone: start, bridge and full
+		Assert.Equal(3, Regex.Matches(game.StartRun() + game.Do("wait 20"), "Music plays").Count);
 	}
 }

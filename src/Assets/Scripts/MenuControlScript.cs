@@ -453,12 +453,12 @@ public class MenuControlScript : MonoBehaviour
 
                     //introduced var j n init it with number >> if ...   j++; >> GUI.Draw...  at scrollRect.y * j
                     int j = 0;
+                    acmW = achivRealSize.width * achivementImageRect.width / 10;
+                    acmH = achivRealSize.height * achivementImageRect.height / 10;
                     for (int m = 0; m < acmManager.myData.Achievements.Count; m++)
                     {
                         if (PlayerPrefsX.GetBool(acmManager.myData.Achievements[m].name))
                         {                            
-                            acmW = achivRealSize.width * achivementImageRect.width / 10;
-                            acmH = achivRealSize.height * achivementImageRect.height / 10;
 
                             GUI.DrawTexture(new Rect(acmW * achivementImageRect.x, j * acmH * achivementImageRect.y, acmW, acmH), acmTextures[m]);
                             myStyle.normal.textColor = acmColorTitle;
@@ -510,7 +510,7 @@ public class MenuControlScript : MonoBehaviour
                     //-------------END OF ACHIEVEMENT MENU------------
 
                //-------------DEATH MENU ACHIEVEMENTS-------------------
-                if (i == 4 && dataminer.newAchievements.Count > 0)
+                if (i == 4)
                 {
                 //Slider references
                 GUI.skin.scrollView.alignment = TextAnchor.MiddleLeft;
@@ -539,7 +539,7 @@ public class MenuControlScript : MonoBehaviour
                 else //no new achievments
                     {
                         Menus[4].Buttons[14].ButtonName = string.Empty;
-                        
+                        Menus[4].Buttons[13].ButtonName = string.Empty;
                     }
                 
                     scrollPosition = GUI.BeginScrollView(achivRealSize, scrollPosition, new Rect(0, 0, 0, 0));
@@ -550,7 +550,7 @@ public class MenuControlScript : MonoBehaviour
                     int j = 0;
                     for (int i2 = 0; i2 < acmManager.myData.Achievements.Count; i2++)
                                {
-                        if (PlayerPrefsX.GetBool(acmManager.myData.Achievements[i2].name + "_new"))
+                        if (dataminer.newAchievements.Contains(acmManager.myData.Achievements[i2].name))
                         {
                             acmW = achivRealSize.width * achivementImageRect.width / 10;
                             acmH = achivRealSize.height * achivementImageRect.height / 10;

@@ -48,6 +48,8 @@ public class SoundManagerMusicScript : MonoBehaviour {
 	
 	public void gameStart(){
 		playBackgroundMusic = true ;
+		CancelInvoke("playBridge");
+		CancelInvoke("playFinal");
 		audio.PlayOneShot(start);
 		Invoke("playBridge",start.length);
 	}
@@ -78,6 +80,7 @@ public class SoundManagerMusicScript : MonoBehaviour {
 		Invoke("turnDown", 0.025f);
 	}
 	public void boostStop () {
+	  CancelInvoke("turnDown");
 	  Invoke("turnUp", 0.025f);
 	}
 	
