@@ -31,7 +31,7 @@ public class RuleTests
 		Assert.Equal(1, PlayerPrefs.GetInt("lbl_ach_total_death_head_27_tier"));
 		Assert.Equal(11, PlayerPrefs.GetInt("games"));
 
-		// after the promo, a death lists its own achievements only; the next, with none new (ASTRONAUT 9 out of reach), shows no heading
+		// after the promo, a death lists its own achievements only; the next, with none new (distance tier 9 out of reach), shows no heading
 		PlayerPrefs.SetInt("games", 19);
 		PlayerPrefs.SetInt("distance", 1999);
 		PlayerPrefs.SetInt("batteries", 199);
