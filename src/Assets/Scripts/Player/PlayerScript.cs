@@ -152,14 +152,14 @@ public class PlayerScript : MonoBehaviour {
 		swipeScreenFactor = Screen.height/6.5f;
 		
 		
-		mySpriteRenderer = gameObject.GetComponent<SpriteRenderer>() as SpriteRenderer;
+		mySpriteRenderer = gameObject.GetComponent<SpriteRenderer>();
         defaultY = transform.position.y;
 		defaultSprite = mySpriteRenderer.sprite;
 		
-		SM = GameObject.Find("SoundManager").GetComponent<SoundManagerScript>() as SoundManagerScript; 
-		SMR = GameObject.Find("SoundManagerRoll").GetComponent<SoundManagerRoll>() as SoundManagerRoll;
-		SMM = GameObject.Find("SoundManagerMusic").GetComponent<SoundManagerMusicScript>() as SoundManagerMusicScript;  
-		MS = GameObject.Find("Main Camera").GetComponent<MenuControlScript>() as MenuControlScript;
+		SM = GameObject.Find("SoundManager").GetComponent<SoundManagerScript>(); 
+		SMR = GameObject.Find("SoundManagerRoll").GetComponent<SoundManagerRoll>();
+		SMM = GameObject.Find("SoundManagerMusic").GetComponent<SoundManagerMusicScript>();  
+		MS = GameObject.Find("Main Camera").GetComponent<MenuControlScript>();
         
 		OnSpawn(System.EventArgs.Empty);
 		
@@ -169,7 +169,7 @@ public class PlayerScript : MonoBehaviour {
 		meterDefY = MS.Menus[0].Buttons[2].y;
 		meterDefX = MS.Menus[0].Buttons[2].x;
 		
-		wallhitAnimator = wallHitAnimation.GetComponent<Animator>() as Animator;
+		wallhitAnimator = wallHitAnimation.GetComponent<Animator>();
 		wallhitAnimator.StopPlayback();
 	}
 	void activatePlayer() {
