@@ -33,13 +33,13 @@ public class ParallaxAnimationStatics : MonoBehaviour {
     //---------------------------------------------------------
     public void spawnNext()
     {
-        int fold = 0;
+        int prefabIndex = 0;
         int rand = Random.Range(1, 4);
         switch (rand)
         {
             case 1:
-                fold = Random.Range(0, animationPrefabsBig.Count);
-                Transform anim = Instantiate(animationPrefabsBig[fold], new Vector3(0, 0, 15), Quaternion.identity) as Transform;
+                prefabIndex = Random.Range(0, animationPrefabsBig.Count);
+                Transform anim = Instantiate(animationPrefabsBig[prefabIndex], new Vector3(0, 0, 15), Quaternion.identity) as Transform;
                 anim.gameObject.AddComponent<AnimationObjectStrafe>();
                 anim.gameObject.GetComponent<AnimationObjectStrafe>().setStartPos();
                 anim.gameObject.GetComponent<AnimationObjectStrafe>().MCS = menu;
@@ -47,8 +47,8 @@ public class ParallaxAnimationStatics : MonoBehaviour {
                 animationObjectsBig.Add(anim);
                 break;
             case 2:
-                fold = Random.Range(0, animationPrefabsMiddle.Count);
-                Transform animM = Instantiate(animationPrefabsMiddle[fold], new Vector3(0, 0, 16), Quaternion.identity) as Transform;
+                prefabIndex = Random.Range(0, animationPrefabsMiddle.Count);
+                Transform animM = Instantiate(animationPrefabsMiddle[prefabIndex], new Vector3(0, 0, 16), Quaternion.identity) as Transform;
                 animM.gameObject.AddComponent<AnimationObjectStrafe>();
                 animM.gameObject.GetComponent<AnimationObjectStrafe>().setStartPos();
                 animM.gameObject.GetComponent<AnimationObjectStrafe>().MCS = menu;
@@ -56,8 +56,8 @@ public class ParallaxAnimationStatics : MonoBehaviour {
                 animationObjectsMiddle.Add(animM);
                 break;
             case 3:
-                fold = Random.Range(0, animationPrefabsSmall.Count);
-                Transform animS = Instantiate(animationPrefabsSmall[fold], new Vector3(0, 0, 17), Quaternion.identity) as Transform;
+                prefabIndex = Random.Range(0, animationPrefabsSmall.Count);
+                Transform animS = Instantiate(animationPrefabsSmall[prefabIndex], new Vector3(0, 0, 17), Quaternion.identity) as Transform;
                 animS.gameObject.AddComponent<AnimationObjectStrafe>();
                 animS.gameObject.GetComponent<AnimationObjectStrafe>().MCS = menu;
                 animS.gameObject.GetComponent<AnimationObjectStrafe>().setStartPos();

@@ -23,13 +23,13 @@ public class ParallaxAnimations : MonoBehaviour {
     //---------------------------------------------------------
     public void spawnNext()
     {
-        int fold = 0;
-        int posX = Random.Range(-15, 0);
-        int height = Random.Range(-4, 4);
+        int prefabIndex = 0;
+        int posY = Random.Range(-15, 0);
+        int posX = Random.Range(-4, 4);
 
         if (animationPrefabs.Count > 0)
         {
-            Transform anim = Instantiate(animationPrefabs[fold], new Vector3(height, posX, 19), Quaternion.identity) as Transform;
+            Transform anim = Instantiate(animationPrefabs[prefabIndex], new Vector3(posX, posY, 19), Quaternion.identity) as Transform;
             anim.parent = transform;
             animationObjects.Add(anim);
         }
