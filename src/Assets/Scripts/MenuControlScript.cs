@@ -905,7 +905,6 @@ public class MenuControlScript : MonoBehaviour
             Menus[3].bActive = false;
 			Menus[4].bActive = false;
             CurrentMenuState = MenuState.closed;
-            CurrentMenuState = MenuState.closed;
 			bOpenMenuOnRestart = true;
 			Application.LoadLevel(Application.loadedLevel);
 		}
